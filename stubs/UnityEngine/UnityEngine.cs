@@ -123,9 +123,10 @@ public struct Vector3
     public static Vector3 forward => new Vector3(0, 0, 1);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+    public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) / (1 / Math.Clamp(t, 0f, 1f));
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
     public static float Distance(Vector3 a, Vector3 b)
     {
@@ -195,7 +196,6 @@ public static class Application
 
 public static class LayerMask
 {
-    // The layers are the asset's only list.
     static string[] layers = File.ReadAllLines(AppContext.BaseDirectory + "ProjectSettings/TagManager.asset")
         .Where(l => l.StartsWith("  -")).Select(l => l[3..].Trim()).ToArray();
 
