@@ -29,7 +29,7 @@ public class PlayerSelection : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        Vector3 handBone = ceiling.transform.position - pinata.transform.position;
+        Vector3 ropeAxis = ceiling.transform.position - pinata.transform.position;
         Vector3 midPoint = (ceiling.transform.position + pinata.transform.position) / 2.0f;
 
         rope.transform.position = midPoint;
@@ -40,7 +40,7 @@ public class PlayerSelection : MonoBehaviour
         Quaternion quat = Quaternion.identity;
         // Up is aimed along the pinata-to-ceiling vector so the rope's local Y axis lies along the
         // rope.
-        quat.SetLookRotation(Vector3.forward, handBone);
+        quat.SetLookRotation(Vector3.forward, ropeAxis);
         rope.transform.rotation = quat;
 
         if (movingToTarget)
